@@ -65,8 +65,10 @@ public class Cake : MonoBehaviour {
 	/// </summary>
 	private void ClearSelected(GameObject currentCake) {
 		currentCake.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_border", typeof(Sprite)) as Sprite;
+		currentCake.GetComponent<Cake> ()._selected = false;
 		if (Global.LastSelectedCake != null) {
 			Global.LastSelectedCake.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_border", typeof(Sprite)) as Sprite;
+			Global.LastSelectedCake.GetComponent<Cake> ()._selected = false;
 			Global.LastSelectedCake = null;
 		}
 	}

@@ -55,9 +55,9 @@ public class Global : MonoBehaviour
 		CakeDic.Clear ();
 
 		int gen = 0;
-		// regenerate config (100 = 50 * 2)
+		// regenerate config (100 = 10 kinds * (4 + 6)), every kind/sub-kind group even so it can be cleared
 		for (int i = 1; i <= 10; i++) {
-			for (int j = 0; j < 5; j++) {
+			for (int j = 0; j < 4; j++) {
 				Config [gen++] = new ConfigItem {
 					KindId = i,
 					SubKindId = 4
@@ -65,7 +65,7 @@ public class Global : MonoBehaviour
 			}
 		}
 		for (int i = 1; i <= 10; i++) {
-			for (int j = 0; j < 5; j++) {
+			for (int j = 0; j < 6; j++) {
 				Config [gen++] = new ConfigItem {
 					KindId = i,
 					SubKindId = 1
