@@ -6,13 +6,13 @@ public class Logic : MonoBehaviour
     public static bool Result = false;
 
     /// <summary>
-    /// Depth-first path search. zj counts turns and fx is the last direction (0 = start, 1 up, 2
-    /// right, 3 down, 4 left).
+    /// Depth-first path search. turns counts the turns so far and direction is the last step (0 =
+    /// start, 1 up, 2 right, 3 down, 4 left).
     /// </summary>
-    public static bool CanLink(int x1, int y1, int x2, int y2, int zj = 0, int fx = 0)
+    public static bool CanLink(int x1, int y1, int x2, int y2, int turns = 0, int direction = 0)
     {
         // 转折大于2
-        if (zj > 2) {
+        if (turns > 2) {
 			Result = false;
 			return Result;
 		}
@@ -24,23 +24,23 @@ public class Logic : MonoBehaviour
 
         // Only the start cell may be occupied; the target is accepted by the check above before
         // this occupancy test.
-        if (Global.Position[x1, y1] == 1 && fx != 0) {
+        if (Global.Position[x1, y1] == 1 && direction != 0) {
 			Result = false;
 			return Result;
 		}
 
         // Bounds stay within 0..11, so paths may use the empty border ring.
         if (x1 > 0 && !Result) {
-            Result = CanLink(x1 - 1, y1, x2, y2, fx == 4 || fx == 0 ? zj : zj + 1, 4);
+            Result = CanLink(x1 - 1, y1, x2, y2, direction == 4 || direction == 0 ? turns : turns + 1, 4);
         }
         if (x1 < 11 && !Result) {
-            Result = CanLink(x1 + 1, y1, x2, y2, fx == 2 || fx == 0 ? zj : zj + 1, 2);
+            Result = CanLink(x1 + 1, y1, x2, y2, direction == 2 || direction == 0 ? turns : turns + 1, 2);
         }
         if (y1 > 0 && !Result) {
-            Result = CanLink(x1, y1 - 1, x2, y2, fx == 1 || fx == 0 ? zj : zj + 1, 1);
+            Result = CanLink(x1, y1 - 1, x2, y2, direction == 1 || direction == 0 ? turns : turns + 1, 1);
         }
         if (y1 < 11 && !Result) {
-            Result = CanLink(x1, y1 + 1, x2, y2, fx == 3 || fx == 0 ? zj : zj + 1, 3);
+            Result = CanLink(x1, y1 + 1, x2, y2, direction == 3 || direction == 0 ? turns : turns + 1, 3);
         }
 
 		return Result;
@@ -58,15 +58,15 @@ public class Logic : MonoBehaviour
 				foreach (var item in cakeDic.Value) {
 					cakeDicArray[i++] = item;
 				}
-				for (var dst = 0; dst < cakeDicArray.Length - 1; dst++) {
-					for (var dsr = dst + 1; dsr < cakeDicArray.Length; dsr++) {
+				for (var first = 0; first < cakeDicArray.Length - 1; first++) {
+					for (var second = first + 1; second < cakeDicArray.Length; second++) {
 						// Reset before each search, because CanLink returns early once Result is
 						// true.
 						Result = false;
-						if (CanLink((int)cakeDicArray[dst].x, (int)cakeDicArray[dst].y, (int)cakeDicArray[dsr].x, (int)cakeDicArray[dsr].y, 0, 0)) {
+						if (CanLink((int)cakeDicArray[first].x, (int)cakeDicArray[first].y, (int)cakeDicArray[second].x, (int)cakeDicArray[second].y, 0, 0)) {
 							// if the following condition is true, means it is already Added.
-							var cake1 = FindCakeByVector(cakeDicArray[dst]);
-							var cake2 = FindCakeByVector(cakeDicArray[dsr]);
+							var cake1 = FindCakeByVector(cakeDicArray[first]);
+							var cake2 = FindCakeByVector(cakeDicArray[second]);
 							if (Global.CanLinkList.Any(cll => cll.Cake1 == cake1 && cll.Cake2 == cake2)) {
 								continue;
 							}
