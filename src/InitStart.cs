@@ -1,5 +1,4 @@
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public class InitStart : MonoBehaviour
 {
@@ -17,23 +16,19 @@ public class InitStart : MonoBehaviour
 		// The key checks stop duplicate Add calls, which would throw, when the start scene is
 		// loaded again.
 		if (!Global.Musics.ContainsKey ("btnClick")) {
-			AudioClip btnClick = (AudioClip)Resources.Load("Audio/BtnClick", typeof(AudioClip));
-			Global.Musics.Add ("btnClick", btnClick);
+			Global.Musics.Add ("btnClick", (AudioClip)Resources.Load("Audio/BtnClick", typeof(AudioClip)));
 		}
 
 		if (!Global.Musics.ContainsKey ("link")) {
-			AudioClip btnClick = (AudioClip)Resources.Load("Audio/Link", typeof(AudioClip));
-			Global.Musics.Add ("link", btnClick);
+			Global.Musics.Add ("link", (AudioClip)Resources.Load("Audio/Link", typeof(AudioClip)));
 		}
 
 		if (!Global.Musics.ContainsKey ("lose")) {
-			AudioClip btnClick = (AudioClip)Resources.Load("Audio/Lose", typeof(AudioClip));
-			Global.Musics.Add ("lose", btnClick);
+			Global.Musics.Add ("lose", (AudioClip)Resources.Load("Audio/Lose", typeof(AudioClip)));
 		}
 
 		if (!Global.Musics.ContainsKey ("win")) {
-			AudioClip btnClick = (AudioClip) Resources.Load ("Audio/Win", typeof(AudioClip));
-			Global.Musics.Add ("win", btnClick);
+			Global.Musics.Add ("win", (AudioClip) Resources.Load ("Audio/Win", typeof(AudioClip)));
 		}
 
 		// Bgm is fetched only once and survives scene reloads.
