@@ -19,10 +19,10 @@ public class Cake : MonoBehaviour {
 
 		GameObject me = gameObject;
 
-		var self = me.transform.GetChild(0).GetComponent<Image> ();
+		var frame = me.transform.GetChild(0).GetComponent<Image> ();
 		// Toggles between the selected and border frames, so tapping a selected cake again
 		// switches its highlight off.
-		self.sprite = Resources.Load("cake_" + (_selected ? "border" : "selected"), typeof(Sprite)) as Sprite;
+		frame.sprite = Resources.Load("cake_" + (_selected ? "border" : "selected"), typeof(Sprite)) as Sprite;
 		_selected = !_selected;
 
 		if (Global.LastSelectedCake == null) {
@@ -82,9 +82,9 @@ public class Cake : MonoBehaviour {
 		Global.Position [lastCake.X, lastCake.Y] = 0;
 		Global.Position [currentCake.X, currentCake.Y] = 0;
 		// remove from CakeDic list
-		var tmp = Global.CakeDic.Single(cd => cd.Key == lastCake.KindId + "_" + lastCake.SubKindId);
-		tmp.Value.Remove(new Vector2(lastCake.X, lastCake.Y));
-		tmp.Value.Remove(new Vector2(currentCake.X, currentCake.Y));
+		var cakeGroup = Global.CakeDic.Single(cd => cd.Key == lastCake.KindId + "_" + lastCake.SubKindId);
+		cakeGroup.Value.Remove(new Vector2(lastCake.X, lastCake.Y));
+		cakeGroup.Value.Remove(new Vector2(currentCake.X, currentCake.Y));
 		// remove from CanLinkList
 		Global.CanLinkList.Remove(new CakePair {
 			Cake1 = lastCake.Cake,

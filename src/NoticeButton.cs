@@ -26,9 +26,9 @@ public class NoticeButton : MonoBehaviour
 			return;
 		}
 		Global.PlayMusic("btnClick");
-		var tmp = Global.CanLinkList [0];
+		var pair = Global.CanLinkList [0];
 		// Only the sprites change; LastSelectedCake is left unset.
-		tmp.Cake1.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_selected", typeof(Sprite)) as Sprite;
-		tmp.Cake2.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_selected", typeof(Sprite)) as Sprite;
+		pair.Cake1.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_selected", typeof(Sprite)) as Sprite;
+		pair.Cake2.transform.GetChild (0).GetComponent<Image> ().sprite = Resources.Load ("cake_selected", typeof(Sprite)) as Sprite;
     }
 }
